@@ -100,7 +100,7 @@ namespace TBCopy
                 ITopClient client = new DefaultTopClient("http://gw.api.taobao.com/router/rest", app.AppKey,
                                                     app.AppSecret);
                 ItemGetRequest req = new ItemGetRequest();
-                req.Fields = "item_imgs,title,cid,stuff_status,location,price,increment,num,valid_thru,freight_payer,post_fee,ems_fee,express_fee,has_invoice,has_warranty,is_lightning_consignment,has_showcase,list_time,desc,pic_url,props,modified,approve_status,input_pids,input_str,outer_id,property_alias,auto_fill,num_iid";
+                req.Fields = "item_imgs,title,cid,stuff_status,location,price,increment,num,valid_thru,freight_payer,post_fee,ems_fee,express_fee,has_invoice,has_warranty,is_lightning_consignment,has_showcase,list_time,has_discount,auction_point,desc,pic_url,props,modified,approve_status,input_pids,input_str,outer_id,property_alias,auto_fill,num_iid";
                 req.NumIid = Int64.Parse(id);
                 ItemGetResponse info = new ItemGetResponse();
                 try
@@ -215,7 +215,7 @@ namespace TBCopy
                     sb.Append("1\t");
                     sb.Append("0\t");
                     sb.Append(TrueFalse(info.Item.HasShowcase) + "\t");
-                    sb.Append(info.Item.Created + "\t");
+                    sb.Append(info.Item.ListTime + "\t");
                     sb.Append("\t");//心情故事
 
                     // Image links are taken from the unreplaced description. The sb.Replace
@@ -797,12 +797,13 @@ namespace TBCopy
         private void AppHistory(string url)
         {
             // Keeps the history at most 11 entries: at 11, index 10 is removed before the new url
-            // is appended.
+            // is appended. The url is also kept in HashItemUrls, which refuses it when added again.
             if (comboBox_Urls.Items.Count > 10)
             {
                 comboBox_Urls.Items.RemoveAt(10);
             }
             comboBox_Urls.Items.Add(url);
+            HashItemUrls.Add(url);
 
 
         }
