@@ -135,7 +135,7 @@ namespace TBCopy.Tests
         [Fact]
         public void StopEndsTheRunAndEnablesTheButtons()
         {
-            using (Form1 form = FormWith("10003"))
+            using (Form1 form = FormWith("2020845332"))
             {
                 Driver.Answer(() =>
                 {
