@@ -37,9 +37,11 @@ namespace TBCopy
         }
 
         Thread thMain;
+        Thread thRun;
         System.Windows.Forms.Timer tm = new System.Windows.Forms.Timer();
         AutoResetEvent autoEvent = new AutoResetEvent(false);
         int RunNum = 0;
+        int DownNum = 0;
 
         void tm_Tick(object sender, EventArgs e)
         {
@@ -73,7 +75,9 @@ namespace TBCopy
             // Processes every list row in order. Each row costs a key probe, then four API calls,
             // then builds a one-row tab-separated file and downloads images. Each call has its own
             // try, so a failed call leaves a default response whose Item or Skus is null. Reading
-            // it below then throws, and the row catch leaves only the header line in sb.
+            // it below then throws; the row catch logs it and no CSV is written for that row.
+            // DownNum counts the CSVs written.
+            DownNum = 0;
             Dictionary<string, string> ImageUrls = new Dictionary<string, string>();
             Dictionary<string, string> DesUrls = new Dictionary<string, string>();
             AppParam app = new AppParam();
@@ -155,6 +159,7 @@ namespace TBCopy
                 // Header has 46 tab-separated columns. The appends below must keep exactly this
                 // order: one value plus a tab per column, with fixed values or empty cells where
                 // the item has no source.
+                bool rowDone = false;
                 StringBuilder sb = new StringBuilder("宝贝名称\t宝贝类目\t店铺类目\t新旧程度\t省\t城市\t出售方式\t宝贝价格\t加价幅度\t宝贝数量\t有效期\t运费承担\t平邮\tEMS\t快递\t付款方式\t支付宝\t发票\t保修\t闪电发货\t自动重发\t放入仓库\t橱窗推荐\t开始时间\t心情故事\t宝贝描述\t宝贝图片\t宝贝属性\t团购价\t最小团购件数\t邮费模版ID\t会员打折\t修改时间\t上传状态\t图片状态\t返点比例\t新图片\t视频\t销售属性组合\t用户输入ID串\t用户输入名-值对\t商家编码\t销售属性别名\t代充类型\t宝贝编号\t数字ID\n");
                 try
                 {
@@ -280,9 +285,11 @@ namespace TBCopy
                     // NumIid fills both of the last two columns.
                     sb.Append(info.Item.NumIid + "\t");
                     sb.Append(info.Item.NumIid + "\t");
+                    rowDone = true;
                 }
-                catch
+                catch (Exception ex)
                 {
+                    ReLog.Put("宝贝ID：" + id, "生成CSV失败：" + ex.Message);
                 }
 
                 // Main and property images go to 结果\<id>\. TrimEnd followed by "\\" leaves exactly
@@ -330,7 +337,11 @@ namespace TBCopy
                 }
 
                 // UTF-16 with a byte-order mark. A second run for the same id overwrites the file.
-                File.WriteAllText(Application.StartupPath + "\\结果\\" + id + ".csv", sb.ToString(), Encoding.Unicode);
+                if (rowDone)
+                {
+                    File.WriteAllText(Application.StartupPath + "\\结果\\" + id + ".csv", sb.ToString(), Encoding.Unicode);
+                    DownNum++;
+                }
                 // Users with aid <= 0 stop after the first row, which matches the message shown in
                 // buttonStart_Click.
                 if (GlobalConfig.User.aid <= 0)
@@ -347,9 +358,8 @@ namespace TBCopy
         {
             
             // Probes each key in list order by reading the title of one fixed item. A key is
-            // accepted when that title contains "群卡". A response with no Item returns null at
-            // once, so later keys are not tried. Exceptions from Execute are not caught here. An
-            // empty list returns null.
+            // accepted when that title contains "群卡". A failed request or a response with no Item
+            // goes on to the next key. An empty list, or no accepted key, returns null.
             foreach (AppParam app in appKeyList)
             {
                 string stItemId = "2020845332";
@@ -360,10 +370,16 @@ namespace TBCopy
                 itemGetReq.NumIid = long.Parse(stItemId);
 
                 ItemGetResponse itemGetResp = new ItemGetResponse();
-                itemGetResp = topClient.Execute(itemGetReq);
+                try
+                {
+                    itemGetResp = topClient.Execute(itemGetReq);
+                }
+                catch
+                {
+                }
                 if (itemGetResp.Item == null)
                 {
-                    return null;
+                    continue;
                 }
                 else
                 {
@@ -514,7 +530,7 @@ namespace TBCopy
                     {
                         // Run gets its own thread and is joined, so the summary message waits
                         // until every row is processed.
-                        Thread th = new Thread(Run);
+                        Thread th = thRun = new Thread(Run);
                         th.IsBackground = true;
                         th.Start();
                         th.Join();
@@ -527,9 +543,8 @@ namespace TBCopy
                         }
                         else
                         {
-                            // The count shown is the number of list rows, not the number of files
-                            // written.
-                            MessageBox.Show("下载完毕,本次共计下载了:" + listView1.Items.Count + "个宝贝\r\n保存在：" + Application.StartupPath + "\\结果\\", "提示", MessageBoxButtons.OK,
+                            // The count shown is the number of CSV files written.
+                            MessageBox.Show("下载完毕,本次共计下载了:" + DownNum + "个宝贝\r\n保存在：" + Application.StartupPath + "\\结果\\", "提示", MessageBoxButtons.OK,
                                           MessageBoxIcon.Asterisk);
 
                         }
@@ -558,12 +573,15 @@ namespace TBCopy
         /// <param name="e"></param>
         private void buttonStop_Click(object sender, EventArgs e)
         {
-            // Before the first start thMain is null; the exception is absorbed and the buttons are
-            // still reset.
+            // Ends the owner thread, then the Run thread it started, so no further files are
+            // written. Before the first start thMain is null; the exception is absorbed and the
+            // buttons are still reset.
             try
             {
                 thMain.Abort();
                 thMain.Join();
+                thRun.Abort();
+                thRun.Join();
             }
             catch
             {

@@ -80,7 +80,7 @@ namespace TBCopy.Tests
         [Fact]
         public void PaidOptionsReplacePriceStockAndText()
         {
-            using (Form1 form = FormWith("10001", "10002"))
+            using (Form1 form = FormWith("10001", "10002", "99999"))
             {
                 CheckBox price = Driver.Get<CheckBox>(form, "checkBox_jiage");
                 price.Checked = true;
@@ -107,6 +107,7 @@ namespace TBCopy.Tests
                 Assert.Equal("7", row[9]);
                 Assert.StartsWith("<p>爆款介绍</p>", row[25]);
                 Assert.Equal("男士休闲裤", Csv("10002")[1][0]);
+                Assert.False(File.Exists(Path.Combine(Results, "99999.csv")));
             }
         }
 
@@ -123,6 +124,19 @@ namespace TBCopy.Tests
                 Assert.StartsWith("提示|云端APP数据用光了", Download(form).First());
                 Assert.Null(form.getApp());
                 Assert.False(File.Exists(Path.Combine(Results, "10003.csv")));
+
+                Driver.Get<List<ZzSDK.Api.AppParam>>(form, "appKeyList").Add(new ZzSDK.Api.AppParam { AppKey = "21000002", AppSecret = "6b8e1d3f5a7c9e0b2d4f6a8c1e3b5d7f" });
+                Assert.Equal("21000002", form.getApp().AppKey);
+                System.Net.IWebProxy proxy = System.Net.WebRequest.DefaultWebProxy;
+                System.Net.WebRequest.DefaultWebProxy = new System.Net.WebProxy("127.0.0.1", 1);
+                try
+                {
+                    Assert.Null(form.getApp());
+                }
+                finally
+                {
+                    System.Net.WebRequest.DefaultWebProxy = proxy;
+                }
             }
             using (Form1 form = FormWith("10003"))
             {
@@ -135,14 +149,17 @@ namespace TBCopy.Tests
         [Fact]
         public void StopEndsTheRunAndEnablesTheButtons()
         {
-            using (Form1 form = FormWith("2020845332"))
+            using (Form1 form = FormWith("10002", "10003"))
             {
+                ZzSDK.GlobalConfig.User.aid = 1;
                 Driver.Answer(() =>
                 {
                     Driver.Click(form, "buttonStart_Click");
+                    Driver.WaitFor(() => File.Exists(Path.Combine(Results, "10002.csv")));
                     Driver.Click(form, "buttonStop_Click");
                     Assert.False(Driver.Get<Thread>(form, "thMain").IsAlive);
                 });
+                Assert.False(File.Exists(Path.Combine(Results, "10003.csv")));
                 Assert.True(Driver.Get<Button>(form, "buttonStart").Enabled);
                 Assert.True(Driver.Get<Panel>(form, "panel1").Enabled);
             }

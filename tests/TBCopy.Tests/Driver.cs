@@ -113,9 +113,9 @@ namespace TBCopy.Tests
 
         public static void WaitFor(Func<bool> condition)
         {
-            for (int i = 0; i < 600 && !condition(); i++)
+            for (int i = 0; i < 60000 && !condition(); i++)
             {
-                Thread.Sleep(100);
+                Thread.Sleep(1);
             }
             Assert.True(condition());
         }
