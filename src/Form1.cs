@@ -248,9 +248,8 @@ namespace TBCopy
                     StringBuilder pics = new StringBuilder();
                     List<ItemImg> itemImgs = info2.Item.ItemImgs;
                     // Main images are saved as "<md5>.tbi" and listed as "<md5>:0:<position>:|;".
-                    // For position 2 that is "<md5>:0:2:|;". Dictionary.Add throws on a URL
-                    // already present, which ends the row here; this includes a URL that is both a
-                    // main and a property image.
+                    // For position 2 that is "<md5>:0:2:|;". A property image that is also a main
+                    // image is listed again but downloaded once, as the main image.
                     foreach (ItemImg imgs in itemImgs)
                     {
                         ImageUrls.Add(imgs.Url, ZzSDK.Helper.MySecurity.getMD5(imgs.Url) + ".tbi");
@@ -261,7 +260,10 @@ namespace TBCopy
                     {
                         // Property images are saved under the bare md5 name with no extension and
                         // listed as "<md5>:1:0:<properties>|;".
-                        ImageUrls.Add(imgs.Url, ZzSDK.Helper.MySecurity.getMD5(imgs.Url));
+                        if (!ImageUrls.ContainsKey(imgs.Url))
+                        {
+                            ImageUrls.Add(imgs.Url, ZzSDK.Helper.MySecurity.getMD5(imgs.Url));
+                        }
                         pics.Append(ZzSDK.Helper.MySecurity.getMD5(imgs.Url) + ":1:0:" + imgs.Properties + "|;");
                     }
                     sb.Append(pics.ToString() + "\t");
@@ -429,8 +431,7 @@ namespace TBCopy
 
             // Captures the src of each img tag, quoted or not, up to the first whitespace, quote
             // or angle bracket. Sources containing "realonline.aw" are skipped. A src seen twice
-            // makes Add throw, and the catch stops collection for the rest of the text. A null
-            // text adds nothing.
+            // is kept once. A null text adds nothing.
             try
             {
                 // 定义正则表达式用来匹配 img 标签   
@@ -445,7 +446,7 @@ namespace TBCopy
                     {
                         if (!match.Groups["imgUrl"].Value.Contains("realonline.aw"))
                         {
-                            DesUrls.Add(match.Groups["imgUrl"].Value, "");
+                            DesUrls[match.Groups["imgUrl"].Value] = "";
                         }
                     }
                 }
@@ -814,11 +815,12 @@ namespace TBCopy
         /// <param name="url"></param>
         private void AppHistory(string url)
         {
-            // Keeps the history at most 11 entries: at 11, index 10 is removed before the new url
-            // is appended. The url is also kept in HashItemUrls, which refuses it when added again.
+            // Keeps the history at most 11 entries: at 11, the oldest (index 0) is removed before
+            // the new url is appended. The url is also kept in HashItemUrls, which refuses it when
+            // added again.
             if (comboBox_Urls.Items.Count > 10)
             {
-                comboBox_Urls.Items.RemoveAt(10);
+                comboBox_Urls.Items.RemoveAt(0);
             }
             comboBox_Urls.Items.Add(url);
             HashItemUrls.Add(url);
