@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
@@ -127,15 +128,15 @@ namespace TBCopy.Tests
 
                 Driver.Get<List<ZzSDK.Api.AppParam>>(form, "appKeyList").Add(new ZzSDK.Api.AppParam { AppKey = "21000002", AppSecret = "6b8e1d3f5a7c9e0b2d4f6a8c1e3b5d7f" });
                 Assert.Equal("21000002", form.getApp().AppKey);
-                System.Net.IWebProxy proxy = System.Net.WebRequest.DefaultWebProxy;
-                System.Net.WebRequest.DefaultWebProxy = new System.Net.WebProxy("127.0.0.1", 1);
+                IWebProxy proxy = WebRequest.DefaultWebProxy;
+                WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", 1);
                 try
                 {
                     Assert.Null(form.getApp());
                 }
                 finally
                 {
-                    System.Net.WebRequest.DefaultWebProxy = proxy;
+                    WebRequest.DefaultWebProxy = proxy;
                 }
             }
             using (Form1 form = FormWith("10003"))
