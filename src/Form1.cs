@@ -531,10 +531,10 @@ namespace TBCopy
                     {
                         // Run gets its own thread and is joined, so the summary message waits
                         // until every row is processed.
-                        Thread th = thRun = new Thread(Run);
-                        th.IsBackground = true;
-                        th.Start();
-                        th.Join();
+                        thRun = new Thread(Run);
+                        thRun.IsBackground = true;
+                        thRun.Start();
+                        thRun.Join();
 
                         RunNum++;
                         if (GlobalConfig.User.aid <= 0 && listView1.Items.Count > 1)
