@@ -364,12 +364,11 @@ namespace TBCopy
             // goes on to the next key. An empty list, or no accepted key, returns null.
             foreach (AppParam app in appKeyList)
             {
-                string stItemId = "2020845332";
                 ITopClient topClient = new DefaultTopClient("http://gw.api.taobao.com/router/rest", app.AppKey,
                                                           app.AppSecret);
                 ItemGetRequest itemGetReq = new ItemGetRequest();
                 itemGetReq.Fields = "title";
-                itemGetReq.NumIid = long.Parse(stItemId);
+                itemGetReq.NumIid = 2020845332;
 
                 ItemGetResponse itemGetResp = new ItemGetResponse();
                 try
@@ -443,11 +442,9 @@ namespace TBCopy
 
                 foreach (Match match in matches)
                 {
+                    if (!match.Groups["imgUrl"].Value.Contains("realonline.aw"))
                     {
-                        if (!match.Groups["imgUrl"].Value.Contains("realonline.aw"))
-                        {
-                            DesUrls[match.Groups["imgUrl"].Value] = "";
-                        }
+                        DesUrls[match.Groups["imgUrl"].Value] = "";
                     }
                 }
             }
@@ -458,11 +455,11 @@ namespace TBCopy
         /// <summary>
         /// bool类型转10
         /// </summary>
-        /// <param name="str"></param>
+        /// <param name="value"></param>
         /// <returns></returns>
-        private string TrueFalse(bool str)
+        private string TrueFalse(bool value)
         {
-            if (str)
+            if (value)
             {
                 return "1";
             }
@@ -919,7 +916,7 @@ namespace TBCopy
                     AddUrl(url);
                 }
                 // Reports the total number of list rows, including rows added earlier.
-                MessageBox.Show("成功导入了" + @listView1.Items.Count + "条宝贝地址!", "提示", MessageBoxButtons.OK,
+                MessageBox.Show("成功导入了" + listView1.Items.Count + "条宝贝地址!", "提示", MessageBoxButtons.OK,
                                 MessageBoxIcon.Asterisk);
 
 
