@@ -49,7 +49,7 @@ namespace TBCopy
         }
         List<string> replaceList = new List<string>();
         List<AppParam> appKeyList = new List<AppParam>();
-        List<string> HashItemUrls = new List<string>();
+        List<string> AddedItemUrls = new List<string>();
 
         private void Form1_Shown(object sender, EventArgs e)
         {
@@ -660,10 +660,10 @@ namespace TBCopy
         private void AddUrl(string url)
         {
             int i = getUrlType(url);
-            // The duplicate test uses HashItemUrls, not the rows already in listView1.
+            // The duplicate test uses AddedItemUrls, not the rows already in listView1.
             if (i == 2)//单个宝贝
             {
-                if (!HashItemUrls.Contains(url))
+                if (!AddedItemUrls.Contains(url))
                 {
                     listView1.Items.Add(new System.Windows.Forms.ListViewItem { Text = url });
                     AppHistory(url);
@@ -696,7 +696,7 @@ namespace TBCopy
                         foreach (string itemUrl in lstItemUrl)
                         {
 
-                            if (!HashItemUrls.Contains(itemUrl))
+                            if (!AddedItemUrls.Contains(itemUrl))
                             {
                                 listView1.Items.Add(new System.Windows.Forms.ListViewItem { Text = itemUrl });
                                 AppHistory(itemUrl);
@@ -799,7 +799,7 @@ namespace TBCopy
                 else
                 {
                     stUrl = "http://item.taobao.com/item.htm?id=" + ma.Groups["id"].Value;
-                    if (!ItemUrls.Contains(stUrl) && !HashItemUrls.Contains(stUrl))
+                    if (!ItemUrls.Contains(stUrl) && !AddedItemUrls.Contains(stUrl))
                     {
                         ItemUrls.Add(stUrl);
                     }
@@ -813,14 +813,14 @@ namespace TBCopy
         private void AppHistory(string url)
         {
             // Keeps the history at most 11 entries: at 11, the oldest (index 0) is removed before
-            // the new url is appended. The url is also kept in HashItemUrls, which refuses it when
+            // the new url is appended. The url is also kept in AddedItemUrls, which refuses it when
             // added again.
             if (comboBox_Urls.Items.Count > 10)
             {
                 comboBox_Urls.Items.RemoveAt(0);
             }
             comboBox_Urls.Items.Add(url);
-            HashItemUrls.Add(url);
+            AddedItemUrls.Add(url);
 
 
         }
